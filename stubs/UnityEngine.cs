@@ -1,6 +1,5 @@
-// A plain stand-in for the Unity engine, not Unity itself: only the members that the scripts in
-// src/ call, doing their work simply so that the scripts run under the .NET SDK. Engine is its
-// own part: the frame loop and the build order, which the start in example/ drives.
+// A plain stand-in for the Unity engine, not Unity: only the members that the scripts in src/
+// call, doing their work simply. Engine, its own part, holds the build order and the frame loop.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -41,7 +40,7 @@ namespace UnityEngine
             Engine.objects.Remove(o as GameObject);
         }
 
-        public static void DontDestroyOnLoad(Object o) => ((o as Component)?.gameObject ?? (GameObject)o).kept = true;
+        public static void DontDestroyOnLoad(Object o) => ((GameObject)o).kept = true;
     }
 
     public class GameObject : Object
@@ -85,7 +84,7 @@ namespace UnityEngine
     {
         public GameObject gameObject { get; internal set; }
         public Transform transform => gameObject.transform;
-        public override string name { get => gameObject.name; set => gameObject.name = value; }
+        public override string name => gameObject.name;
         internal override bool alive => gameObject.alive;
         public T GetComponent<T>() where T : class => gameObject.GetComponent<T>();
     }
@@ -121,15 +120,7 @@ namespace UnityEngine
         public Ray ScreenPointToRay(Vector3 p) => new Ray(transform.position + new Vector3(p.x, p.y, 0), Vector3.forward);
     }
 
-    public struct Ray
-    {
-        public Vector3 origin, direction;
-        public Ray(Vector3 origin, Vector3 direction)
-        {
-            this.origin = origin;
-            this.direction = direction;
-        }
-    }
+    public record struct Ray(Vector3 origin, Vector3 direction);
 
     public struct RaycastHit
     {
@@ -262,7 +253,7 @@ namespace UnityEngine
 
     public static class Random
     {
-        internal static System.Random rng = new System.Random();
+        static readonly System.Random rng = new System.Random();
         public static int Range(int min, int max) => rng.Next(min, max);
     }
 
@@ -274,7 +265,7 @@ namespace UnityEngine
     // The engine's own part: the build order, the objects of the scene, and the frame loop.
     public static class Engine
     {
-        public static List<(string name, Action make)> scenes = new List<(string name, Action make)>();
+        public static List<(string name, Action make)> scenes;
         public static readonly List<GameObject> objects = new List<GameObject>();
         internal static int next = -1;
         public static bool quit;
@@ -319,18 +310,8 @@ namespace UnityEngine
             next = -1;
         }
 
-        // Unity calls a script's messages by name, private ones too; an exception is logged and the
-        // frame goes on.
-        internal static void Call(MonoBehaviour m, string message)
-        {
-            try
-            {
-                m.GetType().GetMethod(message, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, Type.EmptyTypes)?.Invoke(m, null);
-            }
-            catch (TargetInvocationException e)
-            {
-                Console.WriteLine($"{e.InnerException.GetType().Name} in {m.GetType().Name}.{message}: {e.InnerException.Message}");
-            }
-        }
+        // Unity calls a script's messages by name, private ones too.
+        internal static void Call(MonoBehaviour m, string message) =>
+            m.GetType().GetMethod(message, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, Type.EmptyTypes)?.Invoke(m, null);
     }
 }
