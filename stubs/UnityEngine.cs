@@ -301,7 +301,7 @@ namespace UnityEngine
                 m.started = true;
                 Call(m, "Start");
             }
-            foreach (MonoBehaviour m in live.Where(m => m && m.gameObject.activeInHierarchy))
+            foreach (MonoBehaviour m in live.Where(m => m.gameObject.activeInHierarchy))
                 Call(m, "Update");
             Input.down = Input.up = false;
             Input.key = null;
