@@ -103,7 +103,7 @@ public static class Program
     static void LevelsScene()
     {
         Make("Main Camera", 0, 0, -10, null, "MainCamera").AddComponent<Camera>();
-        GameObject[] levels = Enumerable.Range(1, 7).Select(i => Button(i.ToString(), i * 2 - 8, 0)).ToArray();
+        GameObject[] levels = Enumerable.Range(1, 6).Select(i => Button(i.ToString(), i * 2 - 7, 0)).ToArray();
         foreach (GameObject l in levels)
         {
             l.GetComponent<SpriteRenderer>().color = new Color(0.3f, 0.3f, 0.3f);

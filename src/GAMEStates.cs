@@ -72,10 +72,10 @@ public class GAMEStates : MonoBehaviour
  
 		if (UnityEngine.Application.loadedLevelName != "Level6") {
 					
-						// Stores the highest finished build index under "opl"; Level6 never
-						// updates it.
-						if (UnityEngine.PlayerPrefs.GetInt ("opl") < Application.loadedLevel)
-								UnityEngine.PlayerPrefs.SetInt ("opl", Application.loadedLevel);
+						// Stores the highest finished level's number (Level1 is build index 2)
+						// under "opl", the index of the next level's button; Level6 never updates it.
+						if (UnityEngine.PlayerPrefs.GetInt ("opl") < Application.loadedLevel - 1)
+								UnityEngine.PlayerPrefs.SetInt ("opl", Application.loadedLevel - 1);
 				}
 	butttons.SetActive (false);
 		ispauseActive = true;

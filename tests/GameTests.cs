@@ -61,7 +61,7 @@ public class GameTests
         Assert.True(Find("1").GetComponent<BoxCollider>().enabled);
         Assert.Equal(Color.white, ColorOf("1"));
         Assert.False(Find("2").GetComponent<BoxCollider>().enabled);
-        Run("up -6 0");
+        Run("up -5 0");
         Assert.Equal("Level1", Application.loadedLevelName);
     }
 
@@ -74,7 +74,7 @@ public class GameTests
     }
 
     [Fact]
-    public void PauseFreezesAndFinishStoresTheLevelsIndex()
+    public void PauseFreezesAndFinishStoresTheLevelsNumber()
     {
         Level("Level3");
         Run("down 6 4", "wait 0.1");
@@ -82,7 +82,7 @@ public class GameTests
         Assert.NotNull(Find("pause panel"));
         Assert.Null(Find("pause"));
         Run("send game isfinish");
-        Assert.Equal(4, PlayerPrefs.GetInt("opl"));
+        Assert.Equal(3, PlayerPrefs.GetInt("opl"));
         Assert.NotNull(Find("complete panel"));
     }
 
@@ -187,7 +187,12 @@ public class GameTests
         Run("send game isfinish");
         Level("Level2");
         Run("send game isfinish");
-        Assert.Equal(4, PlayerPrefs.GetInt("opl"));
+        Assert.Equal(3, PlayerPrefs.GetInt("opl"));
+        Level("Level5");
+        Run("send game isfinish");
+        Level("LevelsScene");
+        Run("wait 0.1");
+        Assert.True(Find("6").GetComponent<BoxCollider>().enabled);
     }
 
     [Fact]
