@@ -3,7 +3,7 @@ using UnityEngine;
 
 public class Forever : MonoBehaviour
 {
-    public static Forever newf;
+    public static Forever instance;
     /// <summary>
     /// Only the first instance survives scene loads. Copies that arrive with a later scene destroy
     /// themselves.
@@ -11,13 +11,13 @@ public class Forever : MonoBehaviour
     void Awake()
     {
 
-        if (newf)
+        if (instance)
         {
             Destroy(gameObject);
         }
         else
         {
-            newf = this;
+            instance = this;
             DontDestroyOnLoad(transform.gameObject);
         }
 

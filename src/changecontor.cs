@@ -6,13 +6,13 @@ public RuntimeAnimatorController walk;
 public RuntimeAnimatorController run;
 public RuntimeAnimatorController jump;
 
-Animator myanimatr;
+Animator myAnimator;
 	/// <summary>
 	/// The controllers are set in the inspector. Only the Animator is fetched here.
 	/// </summary>
 	void Start ()
     {
-        myanimatr = GetComponent<Animator>();
+        myAnimator = GetComponent<Animator>();
      
 	}
 	

@@ -5,14 +5,14 @@ public class charterscript : MonoBehaviour
 
     public RuntimeAnimatorController run;
 
-    Animator myanimatr;
+    Animator myAnimator;
     CharacterController cc;
 
     Transform my;
     RaycastHit hit;
     void Start()
     {
-        myanimatr = GetComponent<Animator>();
+        myAnimator = GetComponent<Animator>();
         cc = GetComponent<CharacterController>();
 
         my = transform;
@@ -45,7 +45,7 @@ public class charterscript : MonoBehaviour
         Vector3 forward = transform.TransformDirection(Vector3.forward);
         // Speed depends on which controller the Animator holds: 6 units per second with run,
         // otherwise 2. Scaling by deltaTime keeps the speed independent of frame rate.
-        if (myanimatr.runtimeAnimatorController == run)
+        if (myAnimator.runtimeAnimatorController == run)
         {
             cc.Move(forward * 6 * Time.deltaTime);
         }
