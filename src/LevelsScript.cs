@@ -76,12 +76,12 @@ public class LevelsScript : MonoBehaviour
         }
 
     }
-    void ButtonSelector(string go, bool a)
+    void ButtonSelector(string buttonName, bool pressed)
     {
         // Find matches by name, so button names must be unique. Every clickable object needs a
         // SpriteRenderer here.
-        SpriteRenderer s = GameObject.Find(go).GetComponent<SpriteRenderer>();
-        if (a == true)
+        SpriteRenderer s = GameObject.Find(buttonName).GetComponent<SpriteRenderer>();
+        if (pressed == true)
         {
             s.color = Color.gray;
         }

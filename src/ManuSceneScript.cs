@@ -57,13 +57,13 @@ public class ManuSceneScript : MonoBehaviour
         }
 
     }
-    void ButtonSelector(string go, bool a)
+    void ButtonSelector(string buttonName, bool pressed)
     {
-        SpriteRenderer s = GameObject.Find(go).GetComponent<SpriteRenderer>();
+        SpriteRenderer s = GameObject.Find(buttonName).GetComponent<SpriteRenderer>();
         // Colouring is skipped when the hit object has no SpriteRenderer.
         if (s != null)
         {
-            if (a == true)
+            if (pressed == true)
             {
                 s.color = Color.gray;
             }
