@@ -48,9 +48,9 @@ public class GAMEStates : MonoBehaviour
 				
 		
 	}
-	public void ispause (bool a)
+	public void ispause (bool paused)
 	{
-		if (a == true) {
+		if (paused == true) {
 			pause.SetActive (true);
 			ispauseActive = true;
 	 
