@@ -70,12 +70,12 @@ public class GAMEStates : MonoBehaviour
 	public void isfinish ()
 	{
  
-		if (UnityEngine.Application.loadedLevelName != "Level6") {
+		if (Application.loadedLevelName != "Level6") {
 					
 						// Stores the highest finished level's number (Level1 is build index 2)
 						// under "opl", the index of the next level's button; Level6 never updates it.
-						if (UnityEngine.PlayerPrefs.GetInt ("opl") < Application.loadedLevel - 1)
-								UnityEngine.PlayerPrefs.SetInt ("opl", Application.loadedLevel - 1);
+						if (PlayerPrefs.GetInt ("opl") < Application.loadedLevel - 1)
+								PlayerPrefs.SetInt ("opl", Application.loadedLevel - 1);
 				}
 	butttons.SetActive (false);
 		ispauseActive = true;

@@ -12,7 +12,7 @@ public class ManuSceneScript : MonoBehaviour
     {
         // The interstitial is cached and then shown at menu start. More-apps is cached so the
         // "more" button can show it.
-        Chartboost.cacheInterstitial(ChartboostSDK.CBLocation.Default);
+        Chartboost.cacheInterstitial(CBLocation.Default);
         Chartboost.showInterstitial(CBLocation.Default);
         Chartboost.cacheMoreApps(CBLocation.Default);
     }
