@@ -14,8 +14,8 @@ public class LevelsScript : MonoBehaviour
     {
         // GetInt returns 0 when "opl" was never saved, so levels[0] is always unlocked. For
         // example, opl = 2 enables levels[0] to levels[2]. It must stay below levels.Length.
-        int o = PlayerPrefs.GetInt("opl");
-        for (int i = 0; i <=o; i++)
+        int opl = PlayerPrefs.GetInt("opl");
+        for (int i = 0; i <=opl; i++)
         {
             levels[i].GetComponent<SpriteRenderer>().color =Color.white;
             levels[i].GetComponent<BoxCollider>().enabled = true;
