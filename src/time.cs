@@ -15,7 +15,6 @@ public TextMesh timetext;
         // "02:05".
         int min = (int)timever / 60;
         int sec = (int)timever % 60;
-        int mik = (int)(timever* 100) % 100;
 
         if (timever > 0)
         {
